@@ -15,6 +15,7 @@ using System.Web.UI.Adapters;
 using System.Web.SessionState;
 using System.Web.Services;
 using System.Web.Services.Protocols;
+using NsCommonDAL;
 
 public partial class jqmethods : System.Web.UI.Page, IRequiresSessionState
 {

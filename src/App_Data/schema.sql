@@ -1,0 +1,1 @@
+-- The tables of the CAP back end (PostgreSQL). Loaded by ./site.sh start; safe to load again.
