@@ -18,7 +18,7 @@ start() {
         su postgres -c "psql -qc \"create role cap login password 'cap'\""
     su postgres -c "psql -tAc \"select 1 from pg_database where datname='cap'\"" | grep -q 1 ||
         su postgres -c "createdb -O cap cap"
-    PGPASSWORD=cap psql -q -h localhost -U cap -d cap -v ON_ERROR_STOP=1 -f src/App_Data/schema.sql
+    PGPASSWORD=cap PGOPTIONS="-c client_min_messages=warning" psql -q -h localhost -U cap -d cap -v ON_ERROR_STOP=1 -f src/App_Data/schema.sql
     # the site: fastcgi-mono-server4 behind nginx
     stop_site
     (cd src && exec fastcgi-mono-server4 /applications=/:. /socket=tcp:127.0.0.1:$FCGI_PORT > "$RUN/mono.log" 2>&1) &
@@ -52,10 +52,10 @@ CONF
 }
 
 stop_site() {
-    [ -f "$RUN/nginx.pid" ] && kill "$(cat "$RUN/nginx.pid")" 2>/dev/null || true
-    [ -f "$RUN/mono.pid" ] && pkill -P "$(cat "$RUN/mono.pid")" 2>/dev/null; kill "$(cat "$RUN/mono.pid" 2>/dev/null)" 2>/dev/null || true
-    pkill -f "fastcgi-mono-server4.exe /applications=/:. /socket=tcp:127.0.0.1:$FCGI_PORT" 2>/dev/null || true
+    if [ -f "$RUN/nginx.pid" ]; then kill "$(cat "$RUN/nginx.pid")" 2>/dev/null || true; fi
+    if [ -f "$RUN/mono.pid" ]; then kill "$(cat "$RUN/mono.pid")" 2>/dev/null || true; fi
     rm -f "$RUN/nginx.pid" "$RUN/mono.pid"
+    sleep 1
 }
 
 case "$1" in
