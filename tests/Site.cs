@@ -19,7 +19,18 @@ namespace CAP.Tests
         public static readonly string Url = (Environment.GetEnvironmentVariable("CAP_SITE") ?? "http://localhost:8090").TrimEnd('/') + "/";
         public static readonly string Root = FindRoot();
         static readonly JavaScriptSerializer json = new JavaScriptSerializer();
-        readonly HttpClient client = new HttpClient(new HttpClientHandler { CookieContainer = new CookieContainer() }) { BaseAddress = new Uri(Url) };
+        readonly CookieContainer cookies = new CookieContainer();
+        readonly HttpClient client;
+
+        public Site()
+        {
+            client = new HttpClient(new HttpClientHandler { CookieContainer = cookies }) { BaseAddress = new Uri(Url) };
+        }
+
+        public string SessionId
+        {
+            get { return cookies.GetCookies(new Uri(Url))["ASP.NET_SessionId"].Value; }
+        }
 
         static string FindRoot()
         {
