@@ -160,19 +160,38 @@ namespace NsCAPDAL
 
 
 
+        // one page of 20 rows (in name order) from the 1-based row startrow; count: all rows that match
         public DataTable GetSearchResults(string searchword, int startrow, ref int count)
         {
-            throw new NotImplementedException();
+            DataTable dt = CAPDB.GetDataTable("select code, name, rtype, count(*) over () as total from (" +
+                "select rollno as code, studentname as name, 'Student' as rtype from tblStudents " +
+                "where strpos(lower(rollno), lower(@word)) > 0 or strpos(lower(studentname), lower(@word)) > 0 union all " +
+                "select employeecode, employeename, 'Employee' from tblEmployees " +
+                "where strpos(lower(employeecode), lower(@word)) > 0 or strpos(lower(employeename), lower(@word)) > 0) r " +
+                "order by name, code, rtype limit 20 offset @startrow - 1",
+                new NpgsqlParameter("@word", searchword), new NpgsqlParameter("@startrow", startrow));
+            if (dt != null)
+            {
+                count = dt.Rows.Count > 0 ? Convert.ToInt32(dt.Rows[0]["total"]) : 0;
+                dt.Columns.Remove("total");
+            }
+            return dt;
         }
 
         public DataTable GetStudentsByCourseBranch(int courseid, int branchid, int semesterid, int section, char status)
         {
-            throw new NotImplementedException();
+            return CAPDB.GetDataTable("select rollno, studentname from tblStudents where courseid = @courseid and branchid = @branchid " +
+                "and semesterid = @semesterid and section = @section and status = @status order by rollno",
+                new NpgsqlParameter("@courseid", courseid), new NpgsqlParameter("@branchid", branchid),
+                new NpgsqlParameter("@semesterid", semesterid), new NpgsqlParameter("@section", section),
+                new NpgsqlParameter("@status", status.ToString()));
         }
 
         public DataTable StudentsSearch(string searchword)
         {
-            throw new NotImplementedException();
+            return CAPDB.GetDataTable("select rollno as code, studentname as name from tblStudents " +
+                "where strpos(lower(rollno), lower(@word)) > 0 or strpos(lower(studentname), lower(@word)) > 0 order by studentname, rollno",
+                new NpgsqlParameter("@word", searchword));
         }
     }
 }
