@@ -9,87 +9,216 @@ namespace NsCAPDAL
         // courses, branches, certificates, students and staff
         public DataTableCollection GetCourses(bool isdefaultall)
         {
-            throw new NotImplementedException();
+            DataSet ds = CAPDB.GetDataSet("select courseid, coursename from tblCourses order by courseid");
+            return ds == null ? null : ds.Tables;
         }
 
         public DataTable GetUserCourses(int userid)
         {
-            throw new NotImplementedException();
+            return CAPDB.GetDataTable("select c.courseid, c.coursename from tblCourses c join tblUserCourses u on u.courseid = c.courseid"
+                + " where u.userid = @userid order by c.courseid", new NpgsqlParameter("@userid", userid));
         }
+
+        // semesters in course order: the last one with a batch holds the oldest batch on the rolls
+        const string semestersql = "select s.semesterid, s.semestername, c.coursename || ' ' || s.semestername as semnamewithcourse, s.batch"
+            + " from tblSemesters s join tblCourses c on c.courseid = s.courseid where s.courseid = @courseid order by s.semesterid";
 
         public DataSet GetUserBranchesAndSemesters(int userid, int courseid)
         {
-            throw new NotImplementedException();
+            return CAPDB.GetDataSet("select b.branchid, b.branch, b.branchname from tblBranches b join tblUserBranches u on u.branchid = b.branchid"
+                + " where u.userid = @userid and b.courseid = @courseid order by b.branchid;" + semestersql,
+                new NpgsqlParameter("@userid", userid), new NpgsqlParameter("@courseid", courseid));
         }
 
         public DataSet GetBranchesAndSemestersByCourseId(int courseid)
         {
-            throw new NotImplementedException();
+            return CAPDB.GetDataSet("select branchid, branch, branchname from tblBranches where courseid = @courseid order by branchid;" + semestersql,
+                new NpgsqlParameter("@courseid", courseid));
         }
 
+        // the batches (years of joining) of the course's students, those on the rolls and those gone
         public DataTable GetBatches(int courseid)
         {
-            throw new NotImplementedException();
+            return CAPDB.GetDataTable("select distinct batch from tblStudents where courseid = @courseid and batch is not null order by batch desc",
+                new NpgsqlParameter("@courseid", courseid));
         }
 
         public DataTable GetBranchSections(int courseid, int branchid, int batch)
         {
-            throw new NotImplementedException();
+            return CAPDB.GetDataTable("select noofsections from tblBranchSections where courseid = @courseid and branchid = @branchid and batch = @batch",
+                new NpgsqlParameter("@courseid", courseid), new NpgsqlParameter("@branchid", branchid), new NpgsqlParameter("@batch", batch));
         }
 
         public DataTable GetRegulations(int courseid)
         {
-            throw new NotImplementedException();
+            return CAPDB.GetDataTable("select regulation from tblRegulations where courseid = @courseid order by regulation",
+                new NpgsqlParameter("@courseid", courseid));
         }
 
         public DataTable GetCertificates()
         {
-            throw new NotImplementedException();
+            return CAPDB.GetDataTable("select cid, cname from tblCertificates order by cid");
         }
 
         public DataTable GetCertificatesByCourse(int courseid)
         {
-            throw new NotImplementedException();
+            return CAPDB.GetDataTable("select certificateid from tblCoursesWithCertificates where courseid = @courseid order by certificateid",
+                new NpgsqlParameter("@courseid", courseid));
         }
 
         public string InsertUpdateCourseCertificates(DataTable coursecertificates, string deletecommand)
         {
-            throw new NotImplementedException();
+            try
+            {
+                using (NpgsqlConnection con = CAPDB.GetConnection())
+                {
+                    con.Open();
+                    using (NpgsqlTransaction tran = con.BeginTransaction())
+                    {
+                        new NpgsqlCommand(deletecommand, con, tran).ExecuteNonQuery();
+                        foreach (DataRow dr in coursecertificates.Rows)
+                        {
+                            NpgsqlCommand cmd = new NpgsqlCommand("insert into tblCoursesWithCertificates (courseid, certificateid) values (@courseid, @certificateid)", con, tran);
+                            cmd.Parameters.AddWithValue("@courseid", Convert.ToInt32(dr["Courseid"]));
+                            cmd.Parameters.AddWithValue("@certificateid", Convert.ToInt16(dr["Certificateid"]));
+                            cmd.ExecuteNonQuery();
+                        }
+                        tran.Commit();
+                    }
+                }
+                return string.Empty;
+            }
+            catch (Exception ex)
+            {
+                return ex.Message;
+            }
         }
 
+        // the student, and every certificate of the student's course with whether the student has submitted it
         public DataSet GetStudentCertificates(string rollno)
         {
-            throw new NotImplementedException();
+            return CAPDB.GetDataSet("select s.studentid, s.rollno, s.studentname, m.semestername, b.branch from tblStudents s"
+                + " left join tblSemesters m on m.semesterid = s.semesterid left join tblBranches b on b.branchid = s.branchid where s.rollno = @rollno;"
+                + "select c.cid as certificateid, c.cname, case when sc.cid is null then 'false' else 'true' end as cstatus, coalesce(sc.filefullname, '-') as fname"
+                + " from tblStudents s join tblCoursesWithCertificates cc on cc.courseid = s.courseid join tblCertificates c on c.cid = cc.certificateid"
+                + " left join tblStudentCertificates sc on sc.studentid = s.studentid and sc.cid = c.cid where s.rollno = @rollno order by c.cid",
+                new NpgsqlParameter("@rollno", rollno));
         }
 
         public string InsertUpdateStudentCertificates(DataTable certificates, string deletecommand, DataTable checklist)
         {
-            throw new NotImplementedException();
+            try
+            {
+                using (NpgsqlConnection con = CAPDB.GetConnection())
+                {
+                    con.Open();
+                    using (NpgsqlTransaction tran = con.BeginTransaction())
+                    {
+                        NpgsqlCommand cmd;
+                        foreach (DataRow dr in certificates.Rows)
+                        {
+                            cmd = new NpgsqlCommand("delete from tblStudentCertificates where studentid = @studentid", con, tran);
+                            cmd.Parameters.AddWithValue("@studentid", Convert.ToInt32(dr["StudentId"]));
+                            cmd.ExecuteNonQuery();
+                        }
+                        foreach (DataRow dr in certificates.Rows)
+                        {
+                            cmd = new NpgsqlCommand("insert into tblStudentCertificates (studentid, cid, originalzerox, dos, hallticketno, filefullname)"
+                                + " values (@studentid, @cid, @originalzerox, @dos, @hallticketno, @filefullname)", con, tran);
+                            cmd.Parameters.AddWithValue("@studentid", Convert.ToInt32(dr["StudentId"]));
+                            cmd.Parameters.AddWithValue("@cid", Convert.ToInt16(dr["CId"]));
+                            cmd.Parameters.AddWithValue("@originalzerox", dr["OriginalZerox"].ToString());
+                            cmd.Parameters.AddWithValue("@dos", dr["DOS"]);
+                            cmd.Parameters.AddWithValue("@hallticketno", dr["hallticketno"].ToString());
+                            cmd.Parameters.AddWithValue("@filefullname", dr["filefullname"].ToString());
+                            cmd.ExecuteNonQuery();
+                        }
+                        new NpgsqlCommand(deletecommand, con, tran).ExecuteNonQuery();
+                        // serialno is numbered by the table
+                        foreach (DataRow dr in checklist.Rows)
+                        {
+                            cmd = new NpgsqlCommand("insert into tblchecklist (studentid, cid, transtype, dot) values (@studentid, @cid, @transtype, @dot)", con, tran);
+                            cmd.Parameters.AddWithValue("@studentid", Convert.ToInt32(dr["studentid"]));
+                            cmd.Parameters.AddWithValue("@cid", Convert.ToInt16(dr["cid"]));
+                            cmd.Parameters.AddWithValue("@transtype", dr["transtype"].ToString());
+                            cmd.Parameters.AddWithValue("@dot", dr["dot"]);
+                            cmd.ExecuteNonQuery();
+                        }
+                        tran.Commit();
+                    }
+                }
+                return string.Empty;
+            }
+            catch (Exception ex)
+            {
+                return ex.Message;
+            }
         }
 
         public string DeleteStudentCertificates(int studentid)
         {
-            throw new NotImplementedException();
+            return CAPDB.Execute("delete from tblStudentCertificates where studentid = @studentid; delete from tblchecklist where studentid = @studentid",
+                new NpgsqlParameter("@studentid", studentid));
         }
 
+        // the employee, and every certificate with whether the employee has submitted it
         public DataSet ShowEmployeeCheckList(string employeecode, ref string isresignedorrelived)
         {
-            throw new NotImplementedException();
+            DataSet ds = CAPDB.GetDataSet("select employeeid, employeecode, employeename, designation, departmentname, status from tblEmployees where employeecode = @employeecode;"
+                + "select c.cid, c.cname, case when ec.cid is null then 'N' else 'Y' end as sstatus, coalesce(ec.filefullname, '-') as filefullname"
+                + " from tblCertificates c left join tblEmployeeCertificates ec on ec.cid = c.cid"
+                + " and ec.employeeid = (select employeeid from tblEmployees where employeecode = @employeecode) order by c.cid",
+                new NpgsqlParameter("@employeecode", employeecode));
+            if (ds != null && ds.Tables[0].Rows.Count > 0 && ds.Tables[0].Rows[0]["status"].ToString() != "W")
+            {
+                isresignedorrelived = ds.Tables[0].Rows[0]["status"].ToString();
+            }
+            return ds;
         }
 
         public string SaveEmployeeCheckList(int employeeid, DataTable certificates, string[] a, string[] b)
         {
-            throw new NotImplementedException();
+            try
+            {
+                using (NpgsqlConnection con = CAPDB.GetConnection())
+                {
+                    con.Open();
+                    using (NpgsqlTransaction tran = con.BeginTransaction())
+                    {
+                        NpgsqlCommand cmd = new NpgsqlCommand("delete from tblEmployeeCertificates where employeeid = @employeeid", con, tran);
+                        cmd.Parameters.AddWithValue("@employeeid", employeeid);
+                        cmd.ExecuteNonQuery();
+                        foreach (DataRow dr in certificates.Rows)
+                        {
+                            cmd = new NpgsqlCommand("insert into tblEmployeeCertificates (employeeid, cid, originalzerox, dos, filefullname)"
+                                + " values (@employeeid, @cid, @originalzerox, @dos, @filefullname)", con, tran);
+                            cmd.Parameters.AddWithValue("@employeeid", Convert.ToInt32(dr["EmployeeID"]));
+                            cmd.Parameters.AddWithValue("@cid", Convert.ToInt16(dr["Cid"]));
+                            cmd.Parameters.AddWithValue("@originalzerox", dr["OriginalZerox"].ToString());
+                            cmd.Parameters.AddWithValue("@dos", dr["DOS"]);
+                            cmd.Parameters.AddWithValue("@filefullname", dr["filefullname"].ToString());
+                            cmd.ExecuteNonQuery();
+                        }
+                        tran.Commit();
+                    }
+                }
+                return string.Empty;
+            }
+            catch (Exception ex)
+            {
+                return ex.Message;
+            }
         }
 
         public string DeleteStaffCertificates(int employeeid)
         {
-            throw new NotImplementedException();
+            return CAPDB.Execute("delete from tblEmployeeCertificates where employeeid = @employeeid", new NpgsqlParameter("@employeeid", employeeid));
         }
 
         public DataTable GetStudentsByName(string searchword)
         {
-            throw new NotImplementedException();
+            return CAPDB.GetDataTable("select studentid, rollno, studentname from tblStudents where studentname ilike '%' || @searchword || '%' order by studentname, rollno",
+                new NpgsqlParameter("@searchword", searchword));
         }
 
         // agents, alumni, SMS login, reports and look-ups
