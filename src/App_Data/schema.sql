@@ -17,6 +17,34 @@ create table if not exists tblEmployees (employeeid serial primary key, employee
 
 
 -- agents, alumni, SMS login, reports and look-ups
+create table if not exists tblAgents (agentid serial primary key, agentcode varchar(20) not null unique, agentname varchar(100) not null,
+    agentaddress varchar(200), contactno1 varchar(20), contactno2 varchar(20));
+-- mtype: which list of the alumni history form the entry belongs to
+create table if not exists tblAlumniMasters (datavalue serial primary key, datatext varchar(100) not null, mtype char(1) not null);
+-- the SMS gateway's login: one row
+create table if not exists tblSMSLogin (rowid smallint primary key, userid varchar(50), password varchar(50), senderid varchar(20));
+-- transfer certificates: the date the student applied for one and the date it was issued
+alter table tblStudents add column if not exists tcapplieddate date, add column if not exists tcissueddate date;
+create table if not exists tblSubjects (subjectid serial primary key, subjectname varchar(100) not null);
+-- a faculty member's syllabus coverage of a subject in a section, up to a date
+create table if not exists tblSyllabusCoverage (coverageid serial primary key, branchid int not null, semesterid int not null, section int not null,
+    subjectid int not null, employeeid int not null, uptodate date not null, nopaspertt int, cnopasondate int, nopengaged int,
+    noutobecovered int, noucovered int, facultyremarks varchar(200), hodremarks varchar(200));
+create table if not exists tblVenues (serialno serial primary key, venuename varchar(100) not null);
+create table if not exists tblOrganizations (serialno serial primary key, organization varchar(100) not null);
+create table if not exists tblComitteDesignations (designationid serial primary key, designation varchar(100) not null);
+create table if not exists tblResourceSpecializations (serialno serial primary key, specialization varchar(100) not null);
+-- library; departmentids: the branches (departments) a title is for, "1,2" form
+create table if not exists tblPublisherPlaces (placeid serial primary key, placename varchar(100) not null);
+create table if not exists tblLibrarySubjects (subjectid serial primary key, subjectname varchar(100) not null, callno varchar(20));
+create table if not exists tblBookTitles (titleid serial primary key, title varchar(200) not null, subjectid int not null, departmentids varchar(100));
+create table if not exists tblBookAuthors (authorid serial primary key, authorname varchar(100) not null);
+create table if not exists tblBookPublishers (publisherid serial primary key, publishername varchar(100) not null);
+-- hostel stores
+create table if not exists tblHostelItems (itemid serial primary key, categoryid int not null, itemname varchar(100) not null,
+    itemrate numeric(10,2) not null default 0, itemunits varchar(20), opbalance numeric(10,2) not null default 0);
+create table if not exists tblHostelReceipts (receiptid serial primary key, itemid int not null, quantity numeric(10,2) not null, receivedon date);
+create table if not exists tblHostelIssues (issueid serial primary key, itemid int not null, quantity numeric(10,2) not null, issuedon date);
 
 
 

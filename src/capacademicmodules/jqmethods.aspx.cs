@@ -68,7 +68,7 @@ public partial class jqmethods : System.Web.UI.Page, IRequiresSessionState
             
             for (int i = 1; i <= abovenoofyears; i++)
             {
-                Fromyear = Fromyear + i;
+                Fromyear = Fromyear + 1;
                 sbatch.Append("<option value='" + Fromyear + "'>" + Fromyear + "</option>");
             }
         }
@@ -1248,7 +1248,7 @@ public partial class jqmethods : System.Web.UI.Page, IRequiresSessionState
                 }
                 sb_table.Append("</tr>");
                 sb_table.Append("<tr>");
-                sb_table.Append("<td class='cellBorder'>" + slno + "</td>");
+                sb_table.Append("<td class='cellBorder'>" + slno++ + "</td>");
                 sb_table.Append("<td class='cellBorder'>" + dr1["rollno"].ToString() + "</td>");
                 sb_table.Append("<td class='cellBorder'>" + dr1["TCDate"].ToString() + "</td>");
                 sb_table.Append("<td class='cellBorder'>" + dr1["AppforTc"].ToString() + "</td>");
