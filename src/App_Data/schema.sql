@@ -27,9 +27,6 @@ create table if not exists tblchecklist (serialno serial primary key, studentid 
 create table if not exists tblEmployeeCertificates (employeeid int not null, cid smallint not null, originalzerox char(1), dos timestamp,
     filefullname varchar(200), primary key (employeeid, cid));
 
-
-
-
 -- agents, alumni, SMS login, reports and look-ups
 create table if not exists tblAgents (agentid serial primary key, agentcode varchar(20) not null unique, agentname varchar(100) not null,
     agentaddress varchar(200), contactno1 varchar(20), contactno2 varchar(20));
@@ -59,12 +56,3 @@ create table if not exists tblHostelItems (itemid serial primary key, categoryid
     itemrate numeric(10,2) not null default 0, itemunits varchar(20), opbalance numeric(10,2) not null default 0);
 create table if not exists tblHostelReceipts (receiptid serial primary key, itemid int not null, quantity numeric(10,2) not null, receivedon date);
 create table if not exists tblHostelIssues (issueid serial primary key, itemid int not null, quantity numeric(10,2) not null, issuedon date);
-
-
-
-
--- searching students and employees
-
-
-
-

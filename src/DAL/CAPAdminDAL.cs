@@ -222,9 +222,6 @@ namespace NsCAPDAL
         }
 
         // agents, alumni, SMS login, reports and look-ups
-
-
-
         public DataTable GetAgents()
         {
             return CAPDB.GetDataTable("select agentid, agentcode, agentname, agentaddress, contactno1, contactno2 from tblAgents order by agentname");
@@ -314,9 +311,6 @@ namespace NsCAPDAL
         }
 
         // searching students and employees
-
-
-
         // one page of 20 rows (in name order) from the 1-based row startrow; count: all rows that match
         public DataTable GetSearchResults(string searchword, int startrow, ref int count)
         {
