@@ -68,30 +68,17 @@ namespace NsCAPDAL
 
         public string InsertUpdateCourseCertificates(DataTable coursecertificates, string deletecommand)
         {
-            try
+            return CAPDB.InTransaction(delegate (NpgsqlConnection con, NpgsqlTransaction tran)
             {
-                using (NpgsqlConnection con = CAPDB.GetConnection())
+                new NpgsqlCommand(deletecommand, con, tran).ExecuteNonQuery();
+                foreach (DataRow dr in coursecertificates.Rows)
                 {
-                    con.Open();
-                    using (NpgsqlTransaction tran = con.BeginTransaction())
-                    {
-                        new NpgsqlCommand(deletecommand, con, tran).ExecuteNonQuery();
-                        foreach (DataRow dr in coursecertificates.Rows)
-                        {
-                            NpgsqlCommand cmd = new NpgsqlCommand("insert into tblCoursesWithCertificates (courseid, certificateid) values (@courseid, @certificateid)", con, tran);
-                            cmd.Parameters.AddWithValue("@courseid", Convert.ToInt32(dr["Courseid"]));
-                            cmd.Parameters.AddWithValue("@certificateid", Convert.ToInt16(dr["Certificateid"]));
-                            cmd.ExecuteNonQuery();
-                        }
-                        tran.Commit();
-                    }
+                    NpgsqlCommand cmd = new NpgsqlCommand("insert into tblCoursesWithCertificates (courseid, certificateid) values (@courseid, @certificateid)", con, tran);
+                    cmd.Parameters.AddWithValue("@courseid", Convert.ToInt32(dr["Courseid"]));
+                    cmd.Parameters.AddWithValue("@certificateid", Convert.ToInt16(dr["Certificateid"]));
+                    cmd.ExecuteNonQuery();
                 }
-                return string.Empty;
-            }
-            catch (Exception ex)
-            {
-                return ex.Message;
-            }
+            });
         }
 
         // the student, and every certificate of the student's course with whether the student has submitted it
@@ -107,52 +94,39 @@ namespace NsCAPDAL
 
         public string InsertUpdateStudentCertificates(DataTable certificates, string deletecommand, DataTable checklist)
         {
-            try
+            return CAPDB.InTransaction(delegate (NpgsqlConnection con, NpgsqlTransaction tran)
             {
-                using (NpgsqlConnection con = CAPDB.GetConnection())
+                NpgsqlCommand cmd;
+                foreach (DataRow dr in certificates.Rows)
                 {
-                    con.Open();
-                    using (NpgsqlTransaction tran = con.BeginTransaction())
-                    {
-                        NpgsqlCommand cmd;
-                        foreach (DataRow dr in certificates.Rows)
-                        {
-                            cmd = new NpgsqlCommand("delete from tblStudentCertificates where studentid = @studentid", con, tran);
-                            cmd.Parameters.AddWithValue("@studentid", Convert.ToInt32(dr["StudentId"]));
-                            cmd.ExecuteNonQuery();
-                        }
-                        foreach (DataRow dr in certificates.Rows)
-                        {
-                            cmd = new NpgsqlCommand("insert into tblStudentCertificates (studentid, cid, originalzerox, dos, hallticketno, filefullname)"
-                                + " values (@studentid, @cid, @originalzerox, @dos, @hallticketno, @filefullname)", con, tran);
-                            cmd.Parameters.AddWithValue("@studentid", Convert.ToInt32(dr["StudentId"]));
-                            cmd.Parameters.AddWithValue("@cid", Convert.ToInt16(dr["CId"]));
-                            cmd.Parameters.AddWithValue("@originalzerox", dr["OriginalZerox"].ToString());
-                            cmd.Parameters.AddWithValue("@dos", dr["DOS"]);
-                            cmd.Parameters.AddWithValue("@hallticketno", dr["hallticketno"].ToString());
-                            cmd.Parameters.AddWithValue("@filefullname", dr["filefullname"].ToString());
-                            cmd.ExecuteNonQuery();
-                        }
-                        new NpgsqlCommand(deletecommand, con, tran).ExecuteNonQuery();
-                        // serialno is numbered by the table
-                        foreach (DataRow dr in checklist.Rows)
-                        {
-                            cmd = new NpgsqlCommand("insert into tblchecklist (studentid, cid, transtype, dot) values (@studentid, @cid, @transtype, @dot)", con, tran);
-                            cmd.Parameters.AddWithValue("@studentid", Convert.ToInt32(dr["studentid"]));
-                            cmd.Parameters.AddWithValue("@cid", Convert.ToInt16(dr["cid"]));
-                            cmd.Parameters.AddWithValue("@transtype", dr["transtype"].ToString());
-                            cmd.Parameters.AddWithValue("@dot", dr["dot"]);
-                            cmd.ExecuteNonQuery();
-                        }
-                        tran.Commit();
-                    }
+                    cmd = new NpgsqlCommand("delete from tblStudentCertificates where studentid = @studentid", con, tran);
+                    cmd.Parameters.AddWithValue("@studentid", Convert.ToInt32(dr["StudentId"]));
+                    cmd.ExecuteNonQuery();
                 }
-                return string.Empty;
-            }
-            catch (Exception ex)
-            {
-                return ex.Message;
-            }
+                foreach (DataRow dr in certificates.Rows)
+                {
+                    cmd = new NpgsqlCommand("insert into tblStudentCertificates (studentid, cid, originalzerox, dos, hallticketno, filefullname)"
+                        + " values (@studentid, @cid, @originalzerox, @dos, @hallticketno, @filefullname)", con, tran);
+                    cmd.Parameters.AddWithValue("@studentid", Convert.ToInt32(dr["StudentId"]));
+                    cmd.Parameters.AddWithValue("@cid", Convert.ToInt16(dr["CId"]));
+                    cmd.Parameters.AddWithValue("@originalzerox", dr["OriginalZerox"].ToString());
+                    cmd.Parameters.AddWithValue("@dos", dr["DOS"]);
+                    cmd.Parameters.AddWithValue("@hallticketno", dr["hallticketno"].ToString());
+                    cmd.Parameters.AddWithValue("@filefullname", dr["filefullname"].ToString());
+                    cmd.ExecuteNonQuery();
+                }
+                new NpgsqlCommand(deletecommand, con, tran).ExecuteNonQuery();
+                // serialno is numbered by the table
+                foreach (DataRow dr in checklist.Rows)
+                {
+                    cmd = new NpgsqlCommand("insert into tblchecklist (studentid, cid, transtype, dot) values (@studentid, @cid, @transtype, @dot)", con, tran);
+                    cmd.Parameters.AddWithValue("@studentid", Convert.ToInt32(dr["studentid"]));
+                    cmd.Parameters.AddWithValue("@cid", Convert.ToInt16(dr["cid"]));
+                    cmd.Parameters.AddWithValue("@transtype", dr["transtype"].ToString());
+                    cmd.Parameters.AddWithValue("@dot", dr["dot"]);
+                    cmd.ExecuteNonQuery();
+                }
+            });
         }
 
         public string DeleteStudentCertificates(int studentid)
@@ -178,36 +152,23 @@ namespace NsCAPDAL
 
         public string SaveEmployeeCheckList(int employeeid, DataTable certificates, string[] a, string[] b)
         {
-            try
+            return CAPDB.InTransaction(delegate (NpgsqlConnection con, NpgsqlTransaction tran)
             {
-                using (NpgsqlConnection con = CAPDB.GetConnection())
+                NpgsqlCommand cmd = new NpgsqlCommand("delete from tblEmployeeCertificates where employeeid = @employeeid", con, tran);
+                cmd.Parameters.AddWithValue("@employeeid", employeeid);
+                cmd.ExecuteNonQuery();
+                foreach (DataRow dr in certificates.Rows)
                 {
-                    con.Open();
-                    using (NpgsqlTransaction tran = con.BeginTransaction())
-                    {
-                        NpgsqlCommand cmd = new NpgsqlCommand("delete from tblEmployeeCertificates where employeeid = @employeeid", con, tran);
-                        cmd.Parameters.AddWithValue("@employeeid", employeeid);
-                        cmd.ExecuteNonQuery();
-                        foreach (DataRow dr in certificates.Rows)
-                        {
-                            cmd = new NpgsqlCommand("insert into tblEmployeeCertificates (employeeid, cid, originalzerox, dos, filefullname)"
-                                + " values (@employeeid, @cid, @originalzerox, @dos, @filefullname)", con, tran);
-                            cmd.Parameters.AddWithValue("@employeeid", Convert.ToInt32(dr["EmployeeID"]));
-                            cmd.Parameters.AddWithValue("@cid", Convert.ToInt16(dr["Cid"]));
-                            cmd.Parameters.AddWithValue("@originalzerox", dr["OriginalZerox"].ToString());
-                            cmd.Parameters.AddWithValue("@dos", dr["DOS"]);
-                            cmd.Parameters.AddWithValue("@filefullname", dr["filefullname"].ToString());
-                            cmd.ExecuteNonQuery();
-                        }
-                        tran.Commit();
-                    }
+                    cmd = new NpgsqlCommand("insert into tblEmployeeCertificates (employeeid, cid, originalzerox, dos, filefullname)"
+                        + " values (@employeeid, @cid, @originalzerox, @dos, @filefullname)", con, tran);
+                    cmd.Parameters.AddWithValue("@employeeid", Convert.ToInt32(dr["EmployeeID"]));
+                    cmd.Parameters.AddWithValue("@cid", Convert.ToInt16(dr["Cid"]));
+                    cmd.Parameters.AddWithValue("@originalzerox", dr["OriginalZerox"].ToString());
+                    cmd.Parameters.AddWithValue("@dos", dr["DOS"]);
+                    cmd.Parameters.AddWithValue("@filefullname", dr["filefullname"].ToString());
+                    cmd.ExecuteNonQuery();
                 }
-                return string.Empty;
-            }
-            catch (Exception ex)
-            {
-                return ex.Message;
-            }
+            });
         }
 
         public string DeleteStaffCertificates(int employeeid)

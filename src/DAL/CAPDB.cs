@@ -39,8 +39,8 @@ namespace NsCAPDAL
             return ds == null ? null : ds.Tables[0];
         }
 
-        // runs the commands in one transaction: "" when done, else the error's message
-        public static string Execute(string sql, params NpgsqlParameter[] parameters)
+        // runs the work in one transaction: "" when done, else the error's message
+        public static string InTransaction(Action<NpgsqlConnection, NpgsqlTransaction> work)
         {
             try
             {
@@ -49,9 +49,7 @@ namespace NsCAPDAL
                     con.Open();
                     using (NpgsqlTransaction tran = con.BeginTransaction())
                     {
-                        NpgsqlCommand cmd = new NpgsqlCommand(sql, con, tran);
-                        cmd.Parameters.AddRange(parameters);
-                        cmd.ExecuteNonQuery();
+                        work(con, tran);
                         tran.Commit();
                     }
                 }
@@ -61,6 +59,16 @@ namespace NsCAPDAL
             {
                 return ex.Message;
             }
+        }
+
+        public static string Execute(string sql, params NpgsqlParameter[] parameters)
+        {
+            return InTransaction(delegate (NpgsqlConnection con, NpgsqlTransaction tran)
+            {
+                NpgsqlCommand cmd = new NpgsqlCommand(sql, con, tran);
+                cmd.Parameters.AddRange(parameters);
+                cmd.ExecuteNonQuery();
+            });
         }
     }
 }
