@@ -29,10 +29,12 @@ error_log $RUN/nginx-error.log;
 events {}
 http {
     access_log off;
+    include /etc/nginx/mime.types;
     client_body_temp_path $RUN;
     server {
         listen 127.0.0.1:$PORT;
         root $PWD/src;
+        location /javascript/ { alias /usr/share/javascript/; }
         location / {
             fastcgi_pass 127.0.0.1:$FCGI_PORT;
             include /etc/nginx/fastcgi_params;

@@ -127,6 +127,8 @@ namespace CAP.Tests
             StringAssert.Contains("name=\"" + Prefix + "hdnFilePath\" value=\"LP_LP1_12_\"", page);
             StringAssert.Contains("name=\"" + Prefix + "hdnType\" value=\"LP1\"", page);
             StringAssert.Contains("alert('File Uploaded');CloseThisWindow();", page);
+            // CloseThisWindow reads the hidden fields with jQuery, which the master page loads
+            StringAssert.Contains("jQuery", site.Get(Regex.Match(page, "<script[^>]* src=\"([^\"]*jquery[^\"]*)\"").Groups[1].Value));
         }
 
         [Test]
