@@ -77,21 +77,29 @@ namespace CAP.Tests
 
             Upload(site, "", "Plan.PDF", "again");
             Assert.False(File.Exists(Path.Combine(Site.Root, "TeachingPlans", "TP_31_32_3.pdf")), "the session still held the teaching plan");
+
+            // a page uploaded as a plan is sent back as it is, not run
+            site.SignIn("FacultyId=31&SubjectId=32&SectionId=3");
+            Upload(site, "", "Plan.aspx", "<%= 6 * 7 %>");
+            Assert.AreEqual("<%= 6 * 7 %>", site.Get("TeachingPlans/TP_31_32_3.aspx"));
+            Saved("TeachingPlans", "TP_31_32_3.aspx");
         }
 
         [Test]
         public void UploadSavesByStypeUnderTheSessionOrTheGivenIds()
         {
             Site site = new Site();
-            string page = Upload(site, "?stype=PR", "report.pdf", "report");
+            string page = Upload(site, "?stype=PR", "Ann's report.pdf", "report");
             Assert.AreEqual("Project report attached ", Label(page));
-            StringAssert.Contains("closeProjectReportWindow('(report.pdf)','.pdf')", page);
+            StringAssert.Contains("closeProjectReportWindow('(Ann\\u0027s report.pdf)','.pdf')", page);
             Assert.AreEqual("report", Saved("TempPhotos", "PR_" + site.SessionId + ".pdf"));
 
             page = Upload(site, "?stype=EP&sid=7&eid=9", "paper.DOCX", "paper");
             Assert.AreEqual("Paper attached", Label(page));
             StringAssert.Contains("closeProjectReportWindow('Paper attached','.docx')", page);
             Assert.AreEqual("paper", Saved("EP", "P_7_9.docx"));
+            Upload(site, "?stype=EP&sid=/../../TempCont/7&eid=9", "paper.docx", "kept in EP");
+            Assert.AreEqual("kept in EP", Saved("EP", "P_7_9.docx"));
 
             page = Upload(site, "?stype=SF", "marks.xlsx", "marks");
             Assert.AreEqual("File attached", Label(page));
@@ -127,6 +135,8 @@ namespace CAP.Tests
             StringAssert.Contains("name=\"" + Prefix + "hdnFilePath\" value=\"LP_LP1_12_\"", page);
             StringAssert.Contains("name=\"" + Prefix + "hdnType\" value=\"LP1\"", page);
             StringAssert.Contains("alert('File Uploaded');CloseThisWindow();", page);
+            Upload(site, "?type=/../../EP/LP1&filename=12_", "notes.txt", "kept in TempCont");
+            Assert.AreEqual("kept in TempCont", Saved("TempCont", "LP_LP1_12_notes.txt"));
             // CloseThisWindow reads the hidden fields with jQuery, which the master page loads
             StringAssert.Contains("jQuery", site.Get(Regex.Match(page, "<script[^>]* src=\"([^\"]*jquery[^\"]*)\"").Groups[1].Value));
         }

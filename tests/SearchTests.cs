@@ -24,6 +24,7 @@ namespace CAP.Tests
         {
             Site.Sql("delete from tblStudents where rollno like 'Q1%'; delete from tblEmployees where employeecode like 'Q1%'");
             Student("Q1001", "Qzwarth Anna", 1, 1, 'R');
+            Student("Q1''02", "Qzwarth O''Dell", 1, 1, 'R');
             Site.Sql("insert into tblEmployees (employeecode, employeename) values ('Q1E01', 'Qzwarth Bala')");
             Site site = new Site();
             string page = site.Get("searchresults.aspx");
@@ -34,6 +35,8 @@ namespace CAP.Tests
             StringAssert.Contains("studentprofile.aspx?rollno=Q1001", html);
             StringAssert.Contains("<td>2</td><td align='left'>Q1E01</td><td align='left'>Qzwarth Bala</td><td align='left'>Employee</td>", html);
             StringAssert.Contains("employeeprofile.aspx?ecode=Q1E01", html);
+            StringAssert.Contains("<td>3</td><td align='left'>Q1&#39;02</td><td align='left'>Qzwarth O&#39;Dell</td>", html);
+            StringAssert.Contains("studentprofile.aspx?rollno=Q1\\u002702')", html);
             StringAssert.DoesNotContain("ddlpages", html);
             // by code too
             StringAssert.Contains("Qzwarth Bala", Ajax(site, "searchresults", "ShowSearchResults", "[1, \"q1e0\", 1]"));

@@ -42,17 +42,17 @@ public class searchresults : System.Web.UI.Page
                 {
                     sb.Append("<tr>");
                     sb.Append("<td>" + sno + "</td>");
-                    sb.Append("<td align='left'>" + dr["code"].ToString() + "</td>");
-                    sb.Append("<td align='left'>" + dr["name"].ToString() + "</td>");
+                    sb.Append("<td align='left'>" + HttpUtility.HtmlEncode(dr["code"].ToString()) + "</td>");
+                    sb.Append("<td align='left'>" + HttpUtility.HtmlEncode(dr["name"].ToString()) + "</td>");
                     sb.Append("<td align='left'>" + dr["rtype"].ToString() + "</td>");
                     sb.Append("<td><div class='viewimage' onclick=\" ");
                     if (dr["rtype"].ToString().ToLower() == "student")
                     {
-                        sb.Append("window.open('Academics/studentprofile.aspx?rollno=" + dr["code"].ToString() + "')");
+                        sb.Append("window.open('Academics/studentprofile.aspx?rollno=" + HttpUtility.HtmlAttributeEncode(HttpUtility.JavaScriptStringEncode(dr["code"].ToString())) + "')");
                     }
                     else if (dr["rtype"].ToString().ToLower() == "employee")
                     {
-                        sb.Append("window.open('Employee/employeeprofile.aspx?ecode=" + dr["code"].ToString() + "')");
+                        sb.Append("window.open('Employee/employeeprofile.aspx?ecode=" + HttpUtility.HtmlAttributeEncode(HttpUtility.JavaScriptStringEncode(dr["code"].ToString())) + "')");
                     }
                     sb.Append("\"></div></td>");
                     sb.Append("</tr>");

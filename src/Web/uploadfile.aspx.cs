@@ -75,8 +75,8 @@ public class uploadfile : System.Web.UI.Page
                 {
                     if ((teachingPlansAppend == ".doc") || (teachingPlansAppend == ".docx"))
                     {
-                        string subId = Request.QueryString["sid"];
-                        string examId = Request.QueryString["eid"];
+                        string subId = System.IO.Path.GetFileName(Request.QueryString["sid"]);
+                        string examId = System.IO.Path.GetFileName(Request.QueryString["eid"]);
                         filePath = Server.MapPath("EP") + "/P_" + subId + "_" + examId + teachingPlansAppend;
                         fileName1 = "Paper attached";
                     }
@@ -242,7 +242,7 @@ public class uploadfile : System.Web.UI.Page
                     }
                 }
 
-                else if (folderPath=="CR")
+                else if (folderPath=="CR" && Session["UserId"] != null)
                 { 
                     filePath=Server.MapPath("TempPhotos") + "/CR_" + Session["UserId"].ToString() + teachingPlansAppend;
                     fileName1 = "File attached";
@@ -265,7 +265,7 @@ public class uploadfile : System.Web.UI.Page
                         {
                             if (folderPath != "EP")
                             {
-                                ScriptManager.RegisterStartupScript(btnUpload, btnUpload.GetType(), "Attach", "<script language='javascript'>closeProjectReportWindow('(" + filePath1.Replace('\\', '/') + ")','" + teachingPlansAppend + "')</script> ", false);
+                                ScriptManager.RegisterStartupScript(btnUpload, btnUpload.GetType(), "Attach", "<script language='javascript'>closeProjectReportWindow('(" + HttpUtility.JavaScriptStringEncode(filePath1.Replace('\\', '/')) + ")','" + HttpUtility.JavaScriptStringEncode(teachingPlansAppend) + "')</script> ", false);
                             }
                             else
                             {
@@ -278,8 +278,8 @@ public class uploadfile : System.Web.UI.Page
             }
             else if (Request.QueryString["type"] != null)
             {
-                string type = Request.QueryString["type"].ToString();
-                string filename = Request.QueryString["filename"].ToString();
+                string type = System.IO.Path.GetFileName(Request.QueryString["type"].ToString());
+                string filename = System.IO.Path.GetFileName(Request.QueryString["filename"].ToString());
                 string fileName1 = System.IO.Path.GetFileName(filePlan.PostedFile.FileName);
                 string newFile = Server.MapPath("TempCont") + "/LP_" + type + "_" + filename + fileName1;
                 filePlan.PostedFile.SaveAs(newFile);
