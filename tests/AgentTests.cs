@@ -36,8 +36,8 @@ namespace CAP.Tests
         {
             Assert.AreEqual("", Save(0, "BAG1", "B Anil"));
             int a = (int)Site.Scalar("select agentid from tblAgents");
-            Assert.AreEqual("", Save(a, "BAG9", "B Arun"));
-            StringAssert.Contains($"<tr name='{a}' title='B Arun St'><td>1</td><td align='left'>BAG9</td><td align='left'>B Arun</td><td align='left'>BAG9-1</td>", Call("FillAgentsGrid"));
+            Assert.AreEqual("", Save(a, "BAG9", "B O'Neil"));
+            StringAssert.Contains($"<tr name='{a}' title='B O&#39;Neil St'><td>1</td><td align='left'>BAG9</td><td align='left'>B O&#39;Neil</td><td align='left'>BAG9-1</td>", Call("FillAgentsGrid"));
         }
 
         [Test]

@@ -96,6 +96,10 @@ namespace CAP.Tests
             string html = Show("A2001");
             StringAssert.Contains("value='202' checked", html);
             StringAssert.Contains("/scannedfiles/" + sid + "_201.jpg", html);
+            // a new scan in place of the one saved
+            File.WriteAllText(F("TempPhotos", "9101_UC.jpg"), "rescan");
+            Assert.AreEqual("", SaveStudent(new[] { 201, 202 }, new[] { "9101_UC.jpg", "-" }, new[] { "N", "O" }, sid + "_201.jpg"));
+            Assert.AreEqual("rescan", File.ReadAllText(F("scannedfiles", sid + "_201.jpg")));
 
             Assert.AreEqual("", SaveStudent(new[] { 202 }, new[] { "-" }, new[] { "O" }, sid + "_201.jpg"));
             Assert.IsFalse(File.Exists(F("scannedfiles", sid + "_201.jpg")));
@@ -108,7 +112,10 @@ namespace CAP.Tests
         {
             Site.Sql("insert into tblStudentCertificates values (" + sid + ", 201, 'S', now(), '', 'A2.jpg'); insert into tblchecklist (studentid, cid) values (" + sid + ", 201)");
             Put("scannedfiles", "A2.jpg");
-            Assert.AreEqual("", site.Call("RemoveStudentCertificates", new { studentid = sid, arrfilename = new[] { "A2.jpg" } }));
+            Put("EP", "A2.jpg");
+            Assert.AreEqual("", site.Call("RemoveStudentCertificates", new { studentid = sid, arrfilename = new[] { "A2.jpg", "../EP/A2.jpg" } }));
+            Assert.IsTrue(File.Exists(F("EP", "A2.jpg")), "a file outside scannedfiles was deleted");
+            File.Delete(F("EP", "A2.jpg"));
             Assert.AreEqual(0L, Site.Scalar("select (select count(*) from tblStudentCertificates) + (select count(*) from tblchecklist)"));
             Assert.IsFalse(File.Exists(F("scannedfiles", "A2.jpg")));
         }

@@ -160,7 +160,7 @@ namespace CAP.Tests
                 "select b.branchid, s.semesterid, x, j.subjectid, e.employeeid, d::date, 5, 20, 18, 3, 1, 'B-leave', 'B-ok' from tblBranches b, tblSemesters s, tblEmployees e, tblSubjects j, " +
                 "(values (1, '2024-08-10'), (1, '2024-09-20'), (2, '2024-08-12')) v(x, d) where b.branch = 'B-CS' and s.semestername = 'B-Sem 3' and e.employeecode = 'B901'");
             string html = Coverage(1), r = "<tr class='cellBorder'><td>#</td><td>B Tutor</td><td>5</td><td>10-08-2024</td><td>20</td><td>18</td><td>3</td><td>1</td><td>33.33</td><td>B-leave</td><td>B-ok</td></tr>";
-            StringAssert.Contains(">B-CS Dept,A</td><td class='cellBorder'>Semester</td><td >B-Sem 3<", html);
+            StringAssert.Contains(">B-CS Dept</td><td class='cellBorder'>Branch&Sec</td><td >B-CS,A</td><td class='cellBorder'>Semester</td><td >B-Sem 3<", html);
             StringAssert.EndsWith(r.Replace("#", "1</td><td>B-Maths") + r.Replace("#", "2</td><td>B-Physics") + "</table>", html);
             StringAssert.EndsWith("id='tblgrid'></table>", Coverage(3));
         }

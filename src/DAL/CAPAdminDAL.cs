@@ -240,7 +240,7 @@ namespace NsCAPDAL
         // the coverage records of the section between the dates (dd-mm-yyyy), section shown as its letter
         public DataSet Getsyllabuscoverage(int courseid, int branchid, int semesterid, int sectionid, string fromdate, string todate)
         {
-            return CAPDB.GetDataSet("select sm.semestername, b.branchname as deptname, chr(64 + v.section) as section, sb.subjectname, e.employeename as empname, " +
+            return CAPDB.GetDataSet("select sm.semestername, b.branchname as deptname, b.branch, chr(64 + v.section) as section, sb.subjectname, e.employeename as empname, " +
                 "v.nopaspertt, to_char(v.uptodate, 'DD-MM-YYYY') as uptodate, v.cnopasondate, v.nopengaged, v.noutobecovered, v.noucovered, " +
                 "round(v.noucovered * 100.0 / nullif(v.noutobecovered, 0), 2) as ucoveredpercent, v.facultyremarks, v.hodremarks " +
                 "from tblSyllabusCoverage v join tblSemesters sm on sm.semesterid = v.semesterid join tblBranches b on b.branchid = v.branchid " +

@@ -602,11 +602,12 @@ public partial class jqmethods : System.Web.UI.Page, IRequiresSessionState
                 //copy the file from temporary loc to permanent loc
                 if (arrmode[i] == 'N')
                 {
-                    string searchname = arrfilename[i];
+                    string searchname = Path.GetFileName(arrfilename[i]);
                     string[] files = System.IO.Directory.GetFiles(tempfilespath, searchname);
                     if (files.Length > 0)
                     {
-                        System.IO.File.Move(tempfilespath + "//" + arrfilename[i], actualfilespath + "//" + filefullname);
+                        System.IO.File.Delete(actualfilespath + "//" + filefullname);
+                        System.IO.File.Move(tempfilespath + "//" + searchname, actualfilespath + "//" + filefullname);
                     }
                 }
 
@@ -625,9 +626,9 @@ public partial class jqmethods : System.Web.UI.Page, IRequiresSessionState
             {
                 for (int i = 0; i < arrdeletedfiles.Length; i++)
                 {
-                    if (arrdeletedfiles[i] != "-")
+                    if (arrdeletedfiles[i] != "-" && !dt_stcert.Rows.Cast<DataRow>().Any(r => r["filefullname"].ToString() == arrdeletedfiles[i]))
                     {
-                        string filepath = HttpContext.Current.Server.MapPath("scannedfiles") + "//" + arrdeletedfiles[i];
+                        string filepath = HttpContext.Current.Server.MapPath("scannedfiles") + "//" + Path.GetFileName(arrdeletedfiles[i]);
                         if (System.IO.File.Exists(filepath))
                         {
                             System.IO.File.Delete(filepath);
@@ -658,7 +659,7 @@ public partial class jqmethods : System.Web.UI.Page, IRequiresSessionState
                 for (int i = 0; i < arrfilename.Length; i++)
                 {
                     //delete from actual files location
-                    string filepath = HttpContext.Current.Server.MapPath("scannedfiles") + "//" + arrfilename[i];
+                    string filepath = HttpContext.Current.Server.MapPath("scannedfiles") + "//" + Path.GetFileName(arrfilename[i]);
                     if (System.IO.File.Exists(filepath))
                     {
                         System.IO.File.Delete(filepath);
@@ -808,11 +809,12 @@ public partial class jqmethods : System.Web.UI.Page, IRequiresSessionState
                 //copy the file from temporary loc to permanent loc
                 if (arrmode[i] == 'N')
                 {
-                    string searchname = arrfilename[i];
+                    string searchname = Path.GetFileName(arrfilename[i]);
                     string[] files = System.IO.Directory.GetFiles(tempfilespath, searchname);
                     if (files.Length > 0)
                     {
-                        System.IO.File.Move(tempfilespath + "//" + arrfilename[i], actualfilespath + "//" + filefullname);
+                        System.IO.File.Delete(actualfilespath + "//" + filefullname);
+                        System.IO.File.Move(tempfilespath + "//" + searchname, actualfilespath + "//" + filefullname);
                     }
                 }
 
@@ -825,9 +827,9 @@ public partial class jqmethods : System.Web.UI.Page, IRequiresSessionState
             {
                 for (int i = 0; i < arrdeletedfiles.Length; i++)
                 {
-                    if (arrdeletedfiles[i] != "-")
+                    if (arrdeletedfiles[i] != "-" && !dt_stcert.Rows.Cast<DataRow>().Any(r => r["filefullname"].ToString() == arrdeletedfiles[i]))
                     {
-                        string filepath = HttpContext.Current.Server.MapPath("staffscannedfiles") + "//" + arrdeletedfiles[i];
+                        string filepath = HttpContext.Current.Server.MapPath("staffscannedfiles") + "//" + Path.GetFileName(arrdeletedfiles[i]);
                         if (System.IO.File.Exists(filepath))
                         {
                             System.IO.File.Delete(filepath);
@@ -858,7 +860,7 @@ public partial class jqmethods : System.Web.UI.Page, IRequiresSessionState
                 for (int i = 0; i < arrfilename.Length; i++)
                 {
                     //delete from actual files location
-                    string filepath = HttpContext.Current.Server.MapPath("staffscannedfiles") + "//" + arrfilename[i];
+                    string filepath = HttpContext.Current.Server.MapPath("staffscannedfiles") + "//" + Path.GetFileName(arrfilename[i]);
                     if (System.IO.File.Exists(filepath))
                     {
                         System.IO.File.Delete(filepath);
@@ -1009,12 +1011,12 @@ public partial class jqmethods : System.Web.UI.Page, IRequiresSessionState
                 int sno = 1;
                 foreach (System.Data.DataRow dr in agents.Rows)
                 {
-                    storesb.Append("<tr name='" + dr["agentid"].ToString() + "' title='" + dr["agentaddress"].ToString() + "'>");
+                    storesb.Append("<tr name='" + dr["agentid"].ToString() + "' title='" + HttpUtility.HtmlEncode(dr["agentaddress"].ToString()) + "'>");
                     storesb.Append("<td>" + sno + "</td>");
-                    storesb.Append("<td align='left'>" + dr["agentcode"].ToString() + "</td>");
-                    storesb.Append("<td align='left'>" + dr["agentname"].ToString() + "</td>");
-                    storesb.Append("<td align='left'>" + dr["contactno1"].ToString() + "</td>");
-                    storesb.Append("<td align='left'>" + dr["contactno2"].ToString() + "</td>");
+                    storesb.Append("<td align='left'>" + HttpUtility.HtmlEncode(dr["agentcode"].ToString()) + "</td>");
+                    storesb.Append("<td align='left'>" + HttpUtility.HtmlEncode(dr["agentname"].ToString()) + "</td>");
+                    storesb.Append("<td align='left'>" + HttpUtility.HtmlEncode(dr["contactno1"].ToString()) + "</td>");
+                    storesb.Append("<td align='left'>" + HttpUtility.HtmlEncode(dr["contactno2"].ToString()) + "</td>");
                     storesb.Append("<td align='center'><div class='editimage' onclick='onAgentEditClick(this)'>&nbsp;</div></td>");
                     storesb.Append("<td align='center'><div class='deleteimage' onclick='onAgentDeleteClick(this)'>&nbsp;</div></td>");
                     storesb.Append("</tr>");
@@ -1045,7 +1047,7 @@ public partial class jqmethods : System.Web.UI.Page, IRequiresSessionState
         {
             foreach (System.Data.DataRow dr in agents.Rows)
             {
-                storesb.Append("<option value='" + dr["agentid"].ToString() + "'>" + dr["agentname"].ToString() + "</option>");
+                storesb.Append("<option value='" + dr["agentid"].ToString() + "'>" + HttpUtility.HtmlEncode(dr["agentname"].ToString()) + "</option>");
             }
         }
         storesb.Append("</select>");
@@ -1093,11 +1095,11 @@ public partial class jqmethods : System.Web.UI.Page, IRequiresSessionState
                 {
                     storesb.Append("<tr>");
                     storesb.Append("<td class='cellBorder'>" + sno + "</td>");
-                    storesb.Append("<td class='cellBorder' align='left'>" + dr["agentcode"].ToString() + "</td>");
-                    storesb.Append("<td class='cellBorder' align='left'>" + dr["agentname"].ToString() + "</td>");
-                    storesb.Append("<td class='cellBorder' valign='top' align='left'>" + dr["agentaddress"].ToString() + "</td>");
-                    storesb.Append("<td class='cellBorder' valign='top' align='left'>" + dr["contactno1"].ToString() + "</td>");
-                    storesb.Append("<td class='cellBorder' valign='top' align='left'>" + dr["contactno2"].ToString() + "</td>");
+                    storesb.Append("<td class='cellBorder' align='left'>" + HttpUtility.HtmlEncode(dr["agentcode"].ToString()) + "</td>");
+                    storesb.Append("<td class='cellBorder' align='left'>" + HttpUtility.HtmlEncode(dr["agentname"].ToString()) + "</td>");
+                    storesb.Append("<td class='cellBorder' valign='top' align='left'>" + HttpUtility.HtmlEncode(dr["agentaddress"].ToString()) + "</td>");
+                    storesb.Append("<td class='cellBorder' valign='top' align='left'>" + HttpUtility.HtmlEncode(dr["contactno1"].ToString()) + "</td>");
+                    storesb.Append("<td class='cellBorder' valign='top' align='left'>" + HttpUtility.HtmlEncode(dr["contactno2"].ToString()) + "</td>");
                     storesb.Append("</tr>");
                     sno++;
                 }
@@ -1313,7 +1315,7 @@ public partial class jqmethods : System.Web.UI.Page, IRequiresSessionState
                 sb_table.Append("<td class='cellBorder'>Dept:</td>");
                 sb_table.Append("<td >" + drrow["deptname"].ToString() + "</td>");
                 sb_table.Append("<td class='cellBorder'>Branch&Sec</td>");
-                sb_table.Append("<td >" + drrow["deptname"].ToString() + "," + drrow["section"].ToString() + "</td>");
+                sb_table.Append("<td >" + drrow["branch"].ToString() + "," + drrow["section"].ToString() + "</td>");
                 sb_table.Append("<td class='cellBorder'>Semester</td>");
                 sb_table.Append("<td >" + drrow["semestername"].ToString() + "</td>");
                 sb_table.Append("<td ></td>");
