@@ -36,7 +36,7 @@ public class searchresults : System.Web.UI.Page
                 sb.Append("<td></td>");
                 sb.Append("</tr>");
                 int sno = 1;
-                double pages = Math.Ceiling(count / (20 + 0.0));
+                double pages = Math.Ceiling(count / 20.0);
                 DataRow[] rows = dt.Select(String.Empty, "Name");
                 foreach (DataRow dr in rows)
                 {

@@ -595,7 +595,7 @@ public partial class jqmethods : System.Web.UI.Page, IRequiresSessionState
                 drstudentcert["StudentId"] = studentid;
                 drstudentcert["CId"] = arrcertificateid[i];
                 drstudentcert["OriginalZerox"] = 'S';
-                drstudentcert["DOS"] = DateTime.UtcNow.AddMinutes(330);
+                drstudentcert["DOS"] = General.ConvertUTCTimeToIndianTime();
                 drstudentcert["hallticketno"] = string.Empty;
                 drstudentcert["filefullname"] = filefullname;
                 dt_stcert.Rows.Add(drstudentcert);
@@ -803,7 +803,7 @@ public partial class jqmethods : System.Web.UI.Page, IRequiresSessionState
                 drstaffcert["EmployeeID"] = employeeid;
                 drstaffcert["Cid"] = arrcertificateid[i];
                 drstaffcert["OriginalZerox"] = 'S';
-                drstaffcert["DOS"] = DateTime.UtcNow.AddMinutes(330);
+                drstaffcert["DOS"] = General.ConvertUTCTimeToIndianTime();
                 drstaffcert["filefullname"] = filefullname;
                 dt_stcert.Rows.Add(drstaffcert);
                 //copy the file from temporary loc to permanent loc
@@ -822,7 +822,7 @@ public partial class jqmethods : System.Web.UI.Page, IRequiresSessionState
 
             NsCAPDAL.CAPAdminDAL courseAdmin = new NsCAPDAL.CAPAdminDAL();
 
-            retvalue = courseAdmin.SaveEmployeeCheckList(employeeid, dt_stcert, (string[])null, (string[])null);
+            retvalue = courseAdmin.SaveEmployeeCheckList(employeeid, dt_stcert, null, null);
             if (retvalue == string.Empty)
             {
                 for (int i = 0; i < arrdeletedfiles.Length; i++)
@@ -1183,7 +1183,7 @@ public partial class jqmethods : System.Web.UI.Page, IRequiresSessionState
     {
         NsCAPDAL.CAPAdminDAL courseAdmin = new NsCAPDAL.CAPAdminDAL();
         DataSet ds = courseAdmin.getloginpwddetails();
-        DataTable dt = new DataTable();
+        DataTable dt;
         StringBuilder sb = new StringBuilder();
         if (ds != null && ds.Tables.Count > 0)
         {
@@ -1393,7 +1393,7 @@ public partial class jqmethods : System.Web.UI.Page, IRequiresSessionState
 
         if (venues.Rows.Count > 0)
         {
-            Venues venue = new Venues();
+            Venues venue;
             foreach (DataRow dr in venues.Rows)
             {
                 venue = new Venues();
