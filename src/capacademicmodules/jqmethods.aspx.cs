@@ -696,17 +696,17 @@ public partial class jqmethods : System.Web.UI.Page, IRequiresSessionState
         {
             if (ds.Tables.Count > 1)
             {
-                System.Data.DataTable dt_student = ds.Tables[0];
+                System.Data.DataTable dt_staff = ds.Tables[0];
                 System.Data.DataTable dt_cert = ds.Tables[1];
-                if (dt_student.Rows.Count > 0)
+                if (dt_staff.Rows.Count > 0)
                 {
-                    DataRow dr_student = dt_student.Rows[0];
-                    sb_table.Append("<table id='tblstaff' width='60%' cellpadding='2' cellspacing='0' class='popupTable' name='" + dr_student["employeeid"].ToString() + "'>");
+                    DataRow dr_staff = dt_staff.Rows[0];
+                    sb_table.Append("<table id='tblstaff' width='60%' cellpadding='2' cellspacing='0' class='popupTable' name='" + dr_staff["employeeid"].ToString() + "'>");
                     sb_table.Append("<tr class='gvHeaderStyle'><td colspan='2' align='left'>Staff Details</td></tr>");
-                    sb_table.Append("<tr><td align='right'>Emp.Code:</td><td align='left' id='tdrollno'>" + dr_student["employeecode"].ToString() + "</td></tr>");
-                    sb_table.Append("<tr><td align='right'>Name:</td><td align='left'>" + dr_student["employeename"].ToString() + "</td></tr>");
-                    sb_table.Append("<tr><td align='right'>Designation:</td><td align='left'>" + dr_student["designation"].ToString() + "</td></tr>");
-                    sb_table.Append("<tr><td align='right'>Department:</td><td align='left'>" + dr_student["departmentname"].ToString() + "</td></tr>");
+                    sb_table.Append("<tr><td align='right'>Emp.Code:</td><td align='left' id='tdrollno'>" + dr_staff["employeecode"].ToString() + "</td></tr>");
+                    sb_table.Append("<tr><td align='right'>Name:</td><td align='left'>" + dr_staff["employeename"].ToString() + "</td></tr>");
+                    sb_table.Append("<tr><td align='right'>Designation:</td><td align='left'>" + dr_staff["designation"].ToString() + "</td></tr>");
+                    sb_table.Append("<tr><td align='right'>Department:</td><td align='left'>" + dr_staff["departmentname"].ToString() + "</td></tr>");
                     sb_table.Append("</table>");
                     if (dt_cert.Rows.Count > 0)
                     {
@@ -974,14 +974,14 @@ public partial class jqmethods : System.Web.UI.Page, IRequiresSessionState
         DataTable dt = emp.GetLibrarySubjects();
         if (dt != null)
         {
-            LibSubjects bookpublisher;
+            LibSubjects libsubject;
             foreach (DataRow dr in dt.Rows)
             {
-                bookpublisher = new LibSubjects();
-                bookpublisher.SubjectId = Convert.ToInt16(dr["subjectid"]);
-                bookpublisher.SubjectName = dr["subjectname"].ToString().Trim();
-                bookpublisher.CallNo = dr["callno"].ToString();
-                list.Add(bookpublisher);
+                libsubject = new LibSubjects();
+                libsubject.SubjectId = Convert.ToInt16(dr["subjectid"]);
+                libsubject.SubjectName = dr["subjectname"].ToString().Trim();
+                libsubject.CallNo = dr["callno"].ToString();
+                list.Add(libsubject);
             }
         }
         return list.ToArray();
@@ -1124,8 +1124,8 @@ public partial class jqmethods : System.Web.UI.Page, IRequiresSessionState
     public static HostelItems[] GetHostelItemsArray(int categoryid)
     {
         List<HostelItems> list = new List<HostelItems>();
-        NsCAPDAL.CAPStoresDAL emp = new NsCAPDAL.CAPStoresDAL();
-        DataTable dt = emp.GetHostelStockRegister(categoryid.ToString());
+        NsCAPDAL.CAPStoresDAL stores = new NsCAPDAL.CAPStoresDAL();
+        DataTable dt = stores.GetHostelStockRegister(categoryid.ToString());
         if (dt != null)
         {
             HostelItems hslitems;
@@ -1150,8 +1150,8 @@ public partial class jqmethods : System.Web.UI.Page, IRequiresSessionState
     public static AlumniHistoryMasters[] GetAlumniHistoryMasters()
     {
         List<AlumniHistoryMasters> list = new List<AlumniHistoryMasters>();
-        NsCAPDAL.CAPAdminDAL emp = new NsCAPDAL.CAPAdminDAL();
-        DataTable dt = emp.GetAlumniMasters();
+        NsCAPDAL.CAPAdminDAL admin = new NsCAPDAL.CAPAdminDAL();
+        DataTable dt = admin.GetAlumniMasters();
         if (dt != null)
         {
             AlumniHistoryMasters ahm;
@@ -1306,10 +1306,10 @@ public partial class jqmethods : System.Web.UI.Page, IRequiresSessionState
         sb_table.Append("<table cellpadding='2' width='80%' cellspacing='0' class='popupTable' id='tblgrid'>");
         if (ds != null && ds.Tables.Count > 0)
         {
-            System.Data.DataTable dtstudent = ds.Tables[0];
-            if (dtstudent.Rows.Count > 0)
+            System.Data.DataTable dtcoverage = ds.Tables[0];
+            if (dtcoverage.Rows.Count > 0)
             {
-                System.Data.DataRow drrow = dtstudent.Rows[0];
+                System.Data.DataRow drrow = dtcoverage.Rows[0];
                 string sem = drrow["semestername"].ToString();
                 sb_table.Append("<tr class='reportHeading2WithBackground'>");
                 sb_table.Append("<td class='cellBorder'>Dept:</td>");
@@ -1340,7 +1340,7 @@ public partial class jqmethods : System.Web.UI.Page, IRequiresSessionState
                 sb_table.Append("<td class='cellBorder'>Reasons for not engaging full no.of periods alloted  ( Y < X )</td>");
                 sb_table.Append("<td class='cellBorder'>Remarks of HOD</td>");
                 sb_table.Append("</tr>");
-                foreach (System.Data.DataRow dr1 in dtstudent.Rows)
+                foreach (System.Data.DataRow dr1 in dtcoverage.Rows)
                 {
                    
                     if (sem != dr1["semestername"].ToString())
@@ -1431,12 +1431,12 @@ public partial class jqmethods : System.Web.UI.Page, IRequiresSessionState
         List<ComitteDesignations> list = new List<ComitteDesignations>();
         NsCAPDAL.CAPAdminDAL courseAdmin = new NsCAPDAL.CAPAdminDAL();
 
-        DataTable comitumembers = courseAdmin.GetComitteDesignations();
+        DataTable designations = courseAdmin.GetComitteDesignations();
 
-        if (comitumembers.Rows.Count > 0)
+        if (designations.Rows.Count > 0)
         {
             ComitteDesignations comm;
-            foreach (DataRow dr in comitumembers.Rows)
+            foreach (DataRow dr in designations.Rows)
             {
                 comm = new ComitteDesignations();
                 comm.DesignationId = Convert.ToInt16(dr["designationid"]);
@@ -1474,17 +1474,17 @@ public partial class jqmethods : System.Web.UI.Page, IRequiresSessionState
         List<ResourceSpecializations> list = new List<ResourceSpecializations>();
         NsCAPDAL.CAPAdminDAL courseAdmin = new NsCAPDAL.CAPAdminDAL();
 
-        DataTable venues = courseAdmin.GetResourceSpecializations();
+        DataTable specializations = courseAdmin.GetResourceSpecializations();
 
-        if (venues != null)
+        if (specializations != null)
         {
-            ResourceSpecializations venue = new ResourceSpecializations();
-            foreach (DataRow dr in venues.Rows)
+            ResourceSpecializations specialization;
+            foreach (DataRow dr in specializations.Rows)
             {
-                venue = new ResourceSpecializations();
-                venue.Specializationid = Convert.ToInt16(dr["serialno"]);
-                venue.Specialization = dr["specialization"].ToString();
-                list.Add(venue);
+                specialization = new ResourceSpecializations();
+                specialization.Specializationid = Convert.ToInt16(dr["serialno"]);
+                specialization.Specialization = dr["specialization"].ToString();
+                list.Add(specialization);
             }
         }
         return list.ToArray();
