@@ -27,7 +27,7 @@ public class uploadfile : System.Web.UI.Page
         if (filePlan.PostedFile.FileName != "")
         {
             string filePath = "";
-            string teachingPlansAppend = "";
+            string fileExtension = "";
             if ((Request.QueryString["stype"] == null) && (Request.QueryString["type"] == null))
             {
                 if (Session["FacultyId"] != null && Session["SubjectId"] != null && Session["SectionId"] != null)
@@ -37,8 +37,8 @@ public class uploadfile : System.Web.UI.Page
                         Int16 FacultyId = Convert.ToInt16(Session["FacultyId"]);
                         Int16 SubjectId = Convert.ToInt16(Session["SubjectId"]);
                         Int16 SectionId = Convert.ToInt16(Session["SectionId"]);
-                        teachingPlansAppend = System.IO.Path.GetExtension(filePlan.PostedFile.FileName).ToLower();
-                        filePath = Server.MapPath("TeachingPlans") + "/TP_" + FacultyId + "_" + SubjectId + "_" + SectionId + teachingPlansAppend;
+                        fileExtension = System.IO.Path.GetExtension(filePlan.PostedFile.FileName).ToLower();
+                        filePath = Server.MapPath("TeachingPlans") + "/TP_" + FacultyId + "_" + SubjectId + "_" + SectionId + fileExtension;
                         filePlan.PostedFile.SaveAs(filePath);
                         // remove subjectid and facultyid from session variable after teachingplan upload
                         Session.Remove("SubjectId");
@@ -53,32 +53,32 @@ public class uploadfile : System.Web.UI.Page
             }
             else if (Request.QueryString["stype"] != null)
             {
-                string folderPath = Request.QueryString["stype"];
-                string filePath1 = "";
-                string fileName1 = "";
-                filePath1 = filePlan.PostedFile.FileName;
-                teachingPlansAppend = System.IO.Path.GetExtension(filePath1).ToLower();
+                string stype = Request.QueryString["stype"];
+                string postedFilePath = "";
+                string attachedMessage = "";
+                postedFilePath = filePlan.PostedFile.FileName;
+                fileExtension = System.IO.Path.GetExtension(postedFilePath).ToLower();
 
-                if (folderPath == "PR")
+                if (stype == "PR")
                 {
-                    filePath = Server.MapPath("TempPhotos") + "/PR_" + Session.SessionID + teachingPlansAppend;
-                    fileName1 = "Project report attached ";
+                    filePath = Server.MapPath("TempPhotos") + "/PR_" + Session.SessionID + fileExtension;
+                    attachedMessage = "Project report attached ";
                 }
 
-                else if (folderPath == "EM")
+                else if (stype == "EM")
                 {
-                    filePath = Server.MapPath("TempPhotos") + "/EM_" + Session.SessionID + teachingPlansAppend;
-                    fileName1 = "External marks attached ";
+                    filePath = Server.MapPath("TempPhotos") + "/EM_" + Session.SessionID + fileExtension;
+                    attachedMessage = "External marks attached ";
                 }
 
-                else if (folderPath == "EP")
+                else if (stype == "EP")
                 {
-                    if ((teachingPlansAppend == ".doc") || (teachingPlansAppend == ".docx"))
+                    if ((fileExtension == ".doc") || (fileExtension == ".docx"))
                     {
                         string subId = System.IO.Path.GetFileName(Request.QueryString["sid"]);
                         string examId = System.IO.Path.GetFileName(Request.QueryString["eid"]);
-                        filePath = Server.MapPath("EP") + "/P_" + subId + "_" + examId + teachingPlansAppend;
-                        fileName1 = "Paper attached";
+                        filePath = Server.MapPath("EP") + "/P_" + subId + "_" + examId + fileExtension;
+                        attachedMessage = "Paper attached";
                     }
                     else
                     {
@@ -86,12 +86,12 @@ public class uploadfile : System.Web.UI.Page
                     }
                 }
 
-                else if (folderPath == "CA")
+                else if (stype == "CA")
                 {
-                    if ((teachingPlansAppend == ".xls") || (teachingPlansAppend == ".xlsx"))
+                    if ((fileExtension == ".xls") || (fileExtension == ".xlsx"))
                     {
-                        filePath = Server.MapPath("TempPhotos") + "/CA_" + Session.SessionID.ToString() + teachingPlansAppend;
-                        fileName1 = "Attendance sheet attached";
+                        filePath = Server.MapPath("TempPhotos") + "/CA_" + Session.SessionID.ToString() + fileExtension;
+                        attachedMessage = "Attendance sheet attached";
                     }
                     else
                     {
@@ -99,12 +99,12 @@ public class uploadfile : System.Web.UI.Page
                     }
                 }
 
-                else if (folderPath == "IM")
+                else if (stype == "IM")
                 {
-                    if ((teachingPlansAppend == ".xls") || (teachingPlansAppend == ".xlsx"))
+                    if ((fileExtension == ".xls") || (fileExtension == ".xlsx"))
                     {
-                        filePath = Server.MapPath("TempPhotos") + "/IM_" + Session.SessionID.ToString() + teachingPlansAppend;
-                        fileName1 = "Attendance sheet attached";
+                        filePath = Server.MapPath("TempPhotos") + "/IM_" + Session.SessionID.ToString() + fileExtension;
+                        attachedMessage = "Attendance sheet attached";
                     }
                     else
                     {
@@ -112,12 +112,12 @@ public class uploadfile : System.Web.UI.Page
                     }
                 }
 
-                else if (folderPath == "NA")
+                else if (stype == "NA")
                 {
-                    if ((teachingPlansAppend == ".xls") || (teachingPlansAppend == ".xlsx"))
+                    if ((fileExtension == ".xls") || (fileExtension == ".xlsx"))
                     {
-                        filePath = Server.MapPath("TempPhotos") + "/NA_" + Session.SessionID.ToString() + teachingPlansAppend;
-                        fileName1 = "Students sheet attached";
+                        filePath = Server.MapPath("TempPhotos") + "/NA_" + Session.SessionID.ToString() + fileExtension;
+                        attachedMessage = "Students sheet attached";
                     }
                     else
                     {
@@ -125,12 +125,12 @@ public class uploadfile : System.Web.UI.Page
                     }
                 }
 
-                else if (folderPath == "SV")
+                else if (stype == "SV")
                 {
-                    if ((teachingPlansAppend == ".xls") || (teachingPlansAppend == ".xlsx"))
+                    if ((fileExtension == ".xls") || (fileExtension == ".xlsx"))
                     {
-                        filePath = Server.MapPath("TempPhotos") + "/SV_" + Session.SessionID.ToString() + teachingPlansAppend;
-                        fileName1 = "File attached";
+                        filePath = Server.MapPath("TempPhotos") + "/SV_" + Session.SessionID.ToString() + fileExtension;
+                        attachedMessage = "File attached";
                     }
                     else
                     {
@@ -138,12 +138,12 @@ public class uploadfile : System.Web.UI.Page
                     }
                 }
 
-                else if (folderPath == "XS")
+                else if (stype == "XS")
                 {
-                    if ((teachingPlansAppend == ".xls") || (teachingPlansAppend == ".xlsx"))
+                    if ((fileExtension == ".xls") || (fileExtension == ".xlsx"))
                     {
-                        filePath = Server.MapPath("TempPhotos") + "/XS_" + Session.SessionID.ToString() + teachingPlansAppend;
-                        fileName1 = "File attached";
+                        filePath = Server.MapPath("TempPhotos") + "/XS_" + Session.SessionID.ToString() + fileExtension;
+                        attachedMessage = "File attached";
                     }
                     else
                     {
@@ -151,12 +151,12 @@ public class uploadfile : System.Web.UI.Page
                     }
                 }
 
-                else if (folderPath == "LI")
+                else if (stype == "LI")
                 {
-                    if ((teachingPlansAppend == ".xls") || (teachingPlansAppend == ".xlsx"))
+                    if ((fileExtension == ".xls") || (fileExtension == ".xlsx"))
                     {
-                        filePath = Server.MapPath("TempPhotos") + "/LI_" + Session.SessionID.ToString() + teachingPlansAppend;
-                        fileName1 = "File attached";
+                        filePath = Server.MapPath("TempPhotos") + "/LI_" + Session.SessionID.ToString() + fileExtension;
+                        attachedMessage = "File attached";
                     }
                     else
                     {
@@ -164,12 +164,12 @@ public class uploadfile : System.Web.UI.Page
                     }
                 }
 
-                else if (folderPath == "ES")
+                else if (stype == "ES")
                 {
-                    if ((teachingPlansAppend == ".xls") || (teachingPlansAppend == ".xlsx"))
+                    if ((fileExtension == ".xls") || (fileExtension == ".xlsx"))
                     {
-                        filePath = Server.MapPath("TempPhotos") + "/ES_" + Session.SessionID.ToString() + teachingPlansAppend;
-                        fileName1 = "File attached";
+                        filePath = Server.MapPath("TempPhotos") + "/ES_" + Session.SessionID.ToString() + fileExtension;
+                        attachedMessage = "File attached";
                     }
                     else
                     {
@@ -177,12 +177,12 @@ public class uploadfile : System.Web.UI.Page
                     }
                 }
 
-                else if (folderPath == "FR")
+                else if (stype == "FR")
                 {
-                    if ((teachingPlansAppend == ".xls") || (teachingPlansAppend == ".xlsx"))
+                    if ((fileExtension == ".xls") || (fileExtension == ".xlsx"))
                     {
-                        filePath = Server.MapPath("TempPhotos") + "/FR_" + Session.SessionID.ToString() + teachingPlansAppend;
-                        fileName1 = "File attached";
+                        filePath = Server.MapPath("TempPhotos") + "/FR_" + Session.SessionID.ToString() + fileExtension;
+                        attachedMessage = "File attached";
                     }
                     else
                     {
@@ -190,12 +190,12 @@ public class uploadfile : System.Web.UI.Page
                     }
                 }
 
-                else if (folderPath == "ED")
+                else if (stype == "ED")
                 {
-                    if ((teachingPlansAppend == ".xls") || (teachingPlansAppend == ".xlsx"))
+                    if ((fileExtension == ".xls") || (fileExtension == ".xlsx"))
                     {
-                        filePath = Server.MapPath("TempPhotos") + "/ED_" + Session.SessionID.ToString() + teachingPlansAppend;
-                        fileName1 = "File attached";
+                        filePath = Server.MapPath("TempPhotos") + "/ED_" + Session.SessionID.ToString() + fileExtension;
+                        attachedMessage = "File attached";
                     }
                     else
                     {
@@ -203,12 +203,12 @@ public class uploadfile : System.Web.UI.Page
                     }
                 }
 
-                else if (folderPath == "AN")
+                else if (stype == "AN")
                 {
-                    if ((teachingPlansAppend == ".xls") || (teachingPlansAppend == ".xlsx"))
+                    if ((fileExtension == ".xls") || (fileExtension == ".xlsx"))
                     {
-                        filePath = Server.MapPath("TempPhotos") + "/AN_" + Session.SessionID.ToString() + teachingPlansAppend;
-                        fileName1 = "File attached";
+                        filePath = Server.MapPath("TempPhotos") + "/AN_" + Session.SessionID.ToString() + fileExtension;
+                        attachedMessage = "File attached";
                     }
                     else
                     {
@@ -216,12 +216,12 @@ public class uploadfile : System.Web.UI.Page
                     }
                 }
 
-                else if (folderPath == "GR")
+                else if (stype == "GR")
                 {
-                    if ((teachingPlansAppend == ".xls") || (teachingPlansAppend == ".xlsx"))
+                    if ((fileExtension == ".xls") || (fileExtension == ".xlsx"))
                     {
-                        filePath = Server.MapPath("TempPhotos") + "/GR_" + Session.SessionID.ToString() + teachingPlansAppend;
-                        fileName1 = "File attached";
+                        filePath = Server.MapPath("TempPhotos") + "/GR_" + Session.SessionID.ToString() + fileExtension;
+                        attachedMessage = "File attached";
                     }
                     else
                     {
@@ -229,12 +229,12 @@ public class uploadfile : System.Web.UI.Page
                     }
                 }
 
-                else if (folderPath == "SF")
+                else if (stype == "SF")
                 {
-                    if ((teachingPlansAppend == ".xls") || (teachingPlansAppend == ".xlsx"))
+                    if ((fileExtension == ".xls") || (fileExtension == ".xlsx"))
                     {
-                        filePath = Server.MapPath("TempPhotos") + "/SF_" + Session.SessionID.ToString() + teachingPlansAppend;
-                        fileName1 = "File attached";
+                        filePath = Server.MapPath("TempPhotos") + "/SF_" + Session.SessionID.ToString() + fileExtension;
+                        attachedMessage = "File attached";
                     }
                     else
                     {
@@ -242,10 +242,10 @@ public class uploadfile : System.Web.UI.Page
                     }
                 }
 
-                else if (folderPath=="CR" && Session["UserId"] != null)
+                else if (stype=="CR" && Session["UserId"] != null)
                 { 
-                    filePath=Server.MapPath("TempPhotos") + "/CR_" + Session["UserId"].ToString() + teachingPlansAppend;
-                    fileName1 = "File attached";
+                    filePath=Server.MapPath("TempPhotos") + "/CR_" + Session["UserId"].ToString() + fileExtension;
+                    attachedMessage = "File attached";
                 }
 
 
@@ -263,15 +263,15 @@ public class uploadfile : System.Web.UI.Page
                     {
                         if (lblError.Text == "")
                         {
-                            if (folderPath != "EP")
+                            if (stype != "EP")
                             {
-                                ScriptManager.RegisterStartupScript(btnUpload, btnUpload.GetType(), "Attach", "<script language='javascript'>closeProjectReportWindow('(" + HttpUtility.JavaScriptStringEncode(filePath1.Replace('\\', '/')) + ")','" + HttpUtility.JavaScriptStringEncode(teachingPlansAppend) + "')</script> ", false);
+                                ScriptManager.RegisterStartupScript(btnUpload, btnUpload.GetType(), "Attach", "<script language='javascript'>closeProjectReportWindow('(" + HttpUtility.JavaScriptStringEncode(postedFilePath.Replace('\\', '/')) + ")','" + HttpUtility.JavaScriptStringEncode(fileExtension) + "')</script> ", false);
                             }
                             else
                             {
-                                ScriptManager.RegisterStartupScript(btnUpload, btnUpload.GetType(), "Attach", "<script language='javascript'>closeProjectReportWindow('" + fileName1 + "','" + teachingPlansAppend + "')</script> ", false);
+                                ScriptManager.RegisterStartupScript(btnUpload, btnUpload.GetType(), "Attach", "<script language='javascript'>closeProjectReportWindow('" + attachedMessage + "','" + fileExtension + "')</script> ", false);
                             }
-                            lblError.Text = fileName1;
+                            lblError.Text = attachedMessage;
                         }
                     }
                 }
@@ -280,8 +280,8 @@ public class uploadfile : System.Web.UI.Page
             {
                 string type = System.IO.Path.GetFileName(Request.QueryString["type"].ToString());
                 string filename = System.IO.Path.GetFileName(Request.QueryString["filename"].ToString());
-                string fileName1 = System.IO.Path.GetFileName(filePlan.PostedFile.FileName);
-                string newFile = Server.MapPath("TempCont") + "/LP_" + type + "_" + filename + fileName1;
+                string postedFileName = System.IO.Path.GetFileName(filePlan.PostedFile.FileName);
+                string newFile = Server.MapPath("TempCont") + "/LP_" + type + "_" + filename + postedFileName;
                 filePlan.PostedFile.SaveAs(newFile);
                 hdnFilePath.Value = "LP_" + type + "_" + filename;
                 hdnType.Value = type.Trim();
